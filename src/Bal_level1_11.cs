@@ -1,0 +1,281 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Controller on the ball for level 1.11. It tracks stars, win and fall, the loss counter for ads,
+/// and pause.
+/// </summary>
+public class Bal_level1_11 : MonoBehaviour
+{
+    
+
+    [SerializeField]
+    public GameObject Pause_btn;
+
+     [SerializeField]
+    public AudioSource AsGame_over;
+    [SerializeField]
+     public AudioSource Rolling_Ball;
+     [SerializeField]
+     public AudioSource Ballhit;
+     [SerializeField]
+     public AudioSource ASWin;
+     [SerializeField]
+     public AudioSource Ding;
+
+     [SerializeField]
+     public R_joystick Rjoy;
+     [SerializeField]
+     public Joystick Ljoy;
+
+     [SerializeField]
+     public GameObject Pause_menu;
+
+     [SerializeField]
+     public GameObject btn1;
+
+     [SerializeField]
+     public GameObject btn2;
+
+     [SerializeField]
+     public GameObject btn3;
+
+     [SerializeField]
+     public GameObject btn4;
+
+     [SerializeField]
+     public GameObject Down_collider;
+
+     [SerializeField]
+     public Text StarCountLable;
+
+     [SerializeField]
+     public Animator Star_label_ui;
+
+     [SerializeField]
+     public Animator Win_menu_Anim;
+
+      [SerializeField]
+      public GameObject Win_Pannel;
+
+      [SerializeField]
+      public GameObject GameWinLabel_obj;
+
+      [SerializeField]
+      public GameObject levelinfo;
+
+      [SerializeField]
+      public GameObject Game_over_menu;
+
+      [SerializeField]
+      public Animator GameOverMenu;
+
+      [SerializeField]
+      public Animator GameOverlabel;
+
+      [SerializeField]
+      public Animator GameWinLabel;
+
+     [SerializeField]
+     public GameObject Ljoystic;
+
+     [SerializeField]
+     public GameObject Rjoystic;
+
+     public int StarCounter;
+
+     /// <summary>
+     /// Mirrors the saved "GAMEWIN11" key: 0 until the first clear, 1 afterwards.
+     /// </summary>
+     static public int GAMEWIN11=0;
+
+     public float ball_x;
+
+
+
+    //Ad Manager
+    [SerializeField]
+    
+    public GameObject ad_ref;           //Get Ad Manager's preference
+
+    Ad_aip_manager admanager_ref;
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Needs an object tagged "Ad_Manager" in the scene; otherwise GetComponent throws.
+        ad_ref = GameObject.FindGameObjectWithTag("Ad_Manager");        //Find ad manager in level scene
+        admanager_ref = ad_ref.GetComponent<Ad_aip_manager>();          // Get the preference of Ad_aip_manager script
+
+        // A key that was never written reads as 0, meaning not cleared.
+        GAMEWIN11 = PlayerPrefs.GetInt("GAMEWIN11");
+        Pause_menu.SetActive(false);
+        Win_Pannel.SetActive(false);
+       GameWinLabel_obj.SetActive(false);
+       Game_over_menu.SetActive(false);
+       levelinfo.SetActive(true);
+
+       Rjoy = GameObject.FindGameObjectWithTag("R_joy_tag").GetComponent<R_joystick>();
+       Ljoy = GameObject.FindGameObjectWithTag("L_joy_tag").GetComponent<Joystick>();
+    }
+
+
+   private void OnTriggerEnter(Collider other) {
+       if(other.gameObject.tag == "Star")
+       {
+           Star_label_ui.Play("Scrore_star_anim");
+           StarCounter += 1;
+           StarCountLable.text = StarCounter.ToString() + "/6";
+           Ding.Play();
+           Destroy(other.gameObject);
+            // Six stars win, matching the "/6" shown on the label.
+            if (StarCounter == 6)
+            {
+                // Disables the fall collider so losing the ball after the win cannot open the
+                // game-over menu too.
+                Down_collider.GetComponent<Collider>().enabled=false;
+
+                btn1.SetActive(false);
+                btn2.SetActive(false);
+                btn3.SetActive(false);
+                btn4.SetActive(false); 
+
+                Rjoy.R_Upmove=0;
+                Ljoy.L_Upmove=0;
+                // Started by string name, so the method name must stay exactly "Level_win".
+                StartCoroutine("Level_win");
+            }
+
+       }
+       
+
+       if(other.gameObject.tag =="Down_collider_tag")
+       {
+            btn1.SetActive(false);
+            btn2.SetActive(false);
+            btn3.SetActive(false);
+            btn4.SetActive(false); 
+
+            Rjoy.R_Upmove=0;
+            Ljoy.L_Upmove=0;
+
+            StartCoroutine("Game_Over");
+            StartCoroutine("GameoverAdRunning");
+       }
+
+       if(other.gameObject.tag == "Sound_Collider")
+       {
+           Rolling_Ball.Play();
+       }
+   }
+
+   void OnCollisionEnter(Collision other)
+   {
+       if(other.gameObject.tag == "R_Stop_tag")
+       {
+           Ballhit.Play();
+       }
+
+       if(other.gameObject.tag == "L_Stop_tag")
+       {
+           Ballhit.Play();
+       }
+
+   }
+
+
+   IEnumerator Level_win()
+   {
+        // Removed before the wait because the scaled delay would never end if the game were
+        // paused.
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.5f);
+        GameWinLabel_obj.SetActive(true);
+        Win_Pannel.SetActive(true);
+        Win_menu_Anim.SetBool("Win_pannel_anim",true);
+        GameWinLabel.Play("Level_Win_text_Anim");
+        ASWin.Play();
+   }
+
+    IEnumerator Game_Over()
+   {
+       Pause_btn.SetActive(false);
+       yield return new WaitForSeconds(0.2f);
+       AsGame_over.Play();
+       Game_over_menu.SetActive(true);
+       GameOverlabel.SetBool("Gameover_labelanim",true);
+       GameOverMenu.SetBool("Game_over_menu",true);
+       Ljoystic.SetActive(false);
+       Rjoystic.SetActive(false);
+   }
+
+
+   IEnumerator GameoverAdRunning()
+   {
+        // Decrements per loss. Once 0.5 s has passed, only exactly 0 shows an interstitial and
+        // refills the counter to 4, e.g. 2 → 1 (no ad), 1 → 0 (ad).
+        admanager_ref.Counter-=1;
+        yield return new WaitForSeconds(0.5f);
+        print("Admanager counter is :" + admanager_ref.Counter);
+        if(admanager_ref.Counter == 0)
+        {
+            Ad_aip_manager.Instance.ShowInterstitialAd();
+            admanager_ref.Counter=4;
+            print("Admanager counter is :" + admanager_ref.Counter);
+
+        }
+   }
+
+
+public void GoLevel12()
+{
+    // The unlock runs once; the flag is checked before SetInt below marks it 1.
+    if(GAMEWIN11==0)      //Game 11 is not done completely
+    {
+        // Requires an active object named "REFF" with Level_Select_menu.
+        GameObject fin = GameObject.Find("REFF");
+        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
+        fsdf.NextLevelUnlock();
+
+    }
+    PlayerPrefs.SetInt("GAMEWIN11",1);
+    SceneManager.LoadScene("Level_1.12");
+}
+
+
+public void GoLevel_Select()
+    {
+        
+         SceneManager.LoadScene("Level_Select_Menu");
+    }
+
+    public void RetryLevel()
+    {
+        SceneManager.LoadScene("Level_1.11");
+    }
+
+    public void GamePause()
+    {
+        
+       Pause_menu.SetActive(true);
+       // Stops physics and scaled waits until GameContinue restores 1.
+       Time.timeScale = 0.0f;
+    }
+
+    public void GameContinue()
+    {
+       Pause_menu.SetActive(false);
+       Time.timeScale = 1.0f;
+    }
+
+     public void GoMainMenu()
+    {
+        
+         SceneManager.LoadScene("Home");
+    }
+}

@@ -1,0 +1,213 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Controller for level 2.7. It counts stars, wins at five, ends the game when the ball enters the
+/// fall trigger, and handles pause and scene loads.
+/// </summary>
+public class Bal_level2_7 : MonoBehaviour
+{
+    public GameObject Pause_btn;
+    public static int GAMEWIN27=0;
+
+
+
+    public AudioSource AsGame_over;
+    public AudioSource Rolling_Ball;
+    public AudioSource Ballhit;
+    public AudioSource ASWin;
+    public AudioSource Ding;
+
+    public R_joystick Rjoy;
+    public Joystick Ljoy;
+
+    public GameObject Pause_menu;
+    public GameObject btn1;
+    public GameObject btn2;
+    public GameObject btn3;
+    public GameObject btn4;
+    public GameObject Down_collider;
+    public Text StarCountLable;
+    public Animator Star_label_ui;
+
+    public Animator Win_menu_Anim;
+    public GameObject Win_Pannel;
+    public GameObject GameWinLabel_obj;
+    public GameObject levelinfo;
+    public GameObject Game_over_menu;
+
+    public Animator GameOverMenu;
+    public Animator GameOverlabel;
+    public Animator GameWinLabel;
+
+    public GameObject Ljoystic;
+    public GameObject Rjoystic;
+    public int StarCounter;
+    public float ball_x;
+
+    public GameObject ad_ref;
+    Ad_aip_manager admanager_ref;
+
+    void Start()
+    {
+        // The scene needs an object tagged "Ad_Manager" carrying Ad_aip_manager, or the next line
+        // throws.
+        ad_ref = GameObject.FindGameObjectWithTag("Ad_Manager");
+        admanager_ref = ad_ref.GetComponent<Ad_aip_manager>();
+
+        // GetInt returns 0 for a key never saved, so a first play counts as not yet won.
+        GAMEWIN27 = PlayerPrefs.GetInt("GAMEWIN27");
+        Pause_menu.SetActive(false);
+       
+        Win_Pannel.SetActive(false);
+        GameWinLabel_obj.SetActive(false);
+
+        Game_over_menu.SetActive(false);
+
+
+        levelinfo.SetActive(true);
+
+        Rjoy = GameObject.FindGameObjectWithTag("R_joy_tag").GetComponent<R_joystick>();
+        Ljoy = GameObject.FindGameObjectWithTag("L_joy_tag").GetComponent<Joystick>();
+    }
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Star")
+        {
+            Star_label_ui.Play("Scrore_star_anim");
+            StarCounter++;
+            StarCountLable.text = StarCounter.ToString() + "/5";
+            Ding.Play();
+            Destroy(other.gameObject);
+
+            // This is an exact match, so the win fires once, on the fifth star. The "/5" label and
+            // this total must change together.
+            if(StarCounter == 5)
+            {
+                // Turning off the fall trigger keeps a ball that drops after winning from also
+                // starting game over.
+                Down_collider.GetComponent<Collider>().enabled = false;
+                btn1.SetActive(false); btn2.SetActive(false); btn3.SetActive(false); btn4.SetActive(false);
+                // Zeroing both joystick values stops movement input once the level is decided.
+                Rjoy.R_Upmove = 0;
+                Ljoy.L_Upmove = 0;
+
+                StartCoroutine("Level_win");
+
+            }
+
+        }
+        if (other.gameObject.tag == "Down_collider_tag")
+        {
+            btn1.SetActive(false); btn2.SetActive(false); btn3.SetActive(false); btn4.SetActive(false);
+           
+            Rjoy.R_Upmove = 0;
+            Ljoy.L_Upmove = 0;
+            StartCoroutine("Game_Over");
+            StartCoroutine("GameoverAdRunning");
+        }
+        if(other.gameObject.tag == "Sound_Collider")
+        {
+            Rolling_Ball.Play();
+        }
+    }
+
+    void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag == "R_Stop_tag")
+        {
+            Ballhit.Play();
+        }
+        if (other.gameObject.tag == "L_Stop_tag")
+        {
+            Ballhit.Play();
+        }
+    }
+
+    IEnumerator Level_win()
+    {
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.5f);
+        GameWinLabel_obj.SetActive(true);
+        Win_Pannel.SetActive(true);
+        Win_menu_Anim.SetBool("Win_pannel_anim", true);
+        GameWinLabel.Play("Level_Win_text_Anim");
+        ASWin.Play();
+
+    }
+
+    IEnumerator Game_Over()
+    {
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.2f);
+        AsGame_over.Play();
+        Game_over_menu.SetActive(true);
+        GameOverlabel.SetBool("Gameover_labelanim", true);
+        GameOverMenu.SetBool("Game_over_menu", true);
+        Ljoystic.SetActive(false);
+        Rjoystic.SetActive(false);
+        
+    }
+
+    IEnumerator GameoverAdRunning()
+    {
+        // This runs once per fall. Starting from 4, the fourth game over reaches 0, shows an
+        // interstitial and refills the counter to 4.
+        admanager_ref.Counter = admanager_ref.Counter - 1;
+        // WaitForSeconds uses scaled time, so this wait stalls while Time.timeScale is 0.
+        yield return new WaitForSeconds(0.5f);
+        print("Admanager counter is :" + admanager_ref.Counter);
+        if (admanager_ref.Counter == 0)
+        {
+            Ad_aip_manager.Instance.ShowInterstitialAd();
+            admanager_ref.Counter = 4;
+            print("Admanager counter is :" + admanager_ref.Counter);
+        }
+    }
+    public void GoLevel28()
+    {
+        // The next level unlocks only on the first win, because the flag saved below makes replays
+        // skip this. It needs an object named "REFF" with Level_Select_menu.
+        if(GAMEWIN27 == 0)
+        {
+            GameObject findObject = GameObject.Find("REFF");
+            Level_Select_menu highObject = findObject.GetComponent<Level_Select_menu>();
+            highObject.NextLevelUnlock();
+        }
+        PlayerPrefs.SetInt("GAMEWIN27", 1);
+        SceneManager.LoadScene("Level_2.8");
+    }
+
+    public void GoLevel_Select()
+    {
+        SceneManager.LoadScene("Level_Select_Menu");
+    }
+    public void RetryLevel()
+    {
+        SceneManager.LoadScene("Level_2.7");
+    }
+    public void GamePause()
+    {
+        Pause_menu.SetActive(true);
+        // A time scale of zero halts physics and scaled-time waits. GameContinue sets it back to
+        // 1.
+        Time.timeScale = 0;
+
+    }
+    public void GameContinue()
+    {
+        Pause_menu.SetActive(false);
+        Time.timeScale = 1;
+
+    }
+    public void GoMainMenu()
+    {
+        SceneManager.LoadScene("Home");
+
+    }
+}

@@ -1,0 +1,172 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using UnityEngine.Purchasing;
+
+/// <summary>
+/// Runs level 3.10 from the object that hits stars, the fall collider and the stop walls.
+/// </summary>
+public class Bal_level3_10 : MonoBehaviour {
+	public GameObject Pause_btn;
+	public AudioSource AsGame_over,Rolling_Ball,Ballhit,ASWin,Ding;
+	public R_joystick Rjoy;
+	public Joystick Ljoy;
+	public GameObject Pause_menu,btn1,btn2,btn3,btn4,Down_collider;
+	public Text StarCountLable;
+	public Animator Star_label_ui,Win_menu_Anim;
+	public GameObject Win_Pannel,GameWinLabel_obj,levelinfo,Game_over_menu;
+	public Animator GameOverMenu,GameOverlabel,GameWinLabel;
+	public GameObject Ljoystic,Rjoystic;
+	public int StarCounter;
+	public float ball_x;
+	/// <summary>
+	/// Saved completion flag for this level: 0 until the player first moves on, then 1.
+	/// </summary>
+	public static int GAMEWIN50 = 0;
+	public GameObject ad_ref;
+	Ad_aip_manager admanager_ref;
+
+   private void Start()
+   {
+		ad_ref = GameObject.FindGameObjectWithTag("Ad_Manager");
+		admanager_ref = ad_ref.GetComponent<Ad_aip_manager>();
+		// A missing key reads as 0, so the level counts as unfinished on a fresh install.
+		GAMEWIN50 = PlayerPrefs.GetInt("GAMEWIN50");
+		Pause_menu.SetActive(false);
+		Win_Pannel.SetActive(false);
+		GameWinLabel_obj.SetActive(false);
+		Game_over_menu.SetActive(false);
+		levelinfo.SetActive(true);	
+		// Looked up by tag, replacing any joysticks set in the inspector.
+		Rjoy = GameObject.FindGameObjectWithTag("R_joy_tag").GetComponent<R_joystick>();
+		Ljoy = GameObject.FindGameObjectWithTag("L_joy_tag").GetComponent<Joystick>();
+	}
+	void OnTriggerEnter(Collider other)
+	{
+			if (other.gameObject.tag=="Star")
+		{ 
+			Star_label_ui.Play("Scrore_star_anim");
+			StarCounter++;
+			StarCountLable.text = StarCounter + "/10";
+			Ding.Play();
+			// Removed so the same star cannot add to the count again.
+			Destroy(other.gameObject);
+			// Exactly 10 stars wins, so this value and the "/10" label must match the stars in the
+			// scene.
+			if (StarCounter == 10)
+			{
+					// Disabled so falling after the win cannot also trigger game over.
+					Down_collider.GetComponent<Collider>().enabled = false; 
+					btn1.SetActive(false);
+					btn2.SetActive(false);
+					btn3.SetActive(false);
+					btn4.SetActive(false);
+					Rjoy.R_Upmove = 0;
+					Ljoy.L_Upmove = 0;
+					StartCoroutine("Level_win");
+			}
+		}
+		if (other.gameObject.tag=="Down_collider_tag")
+		{ 
+				btn1.SetActive(false);
+				btn2.SetActive(false);
+				btn3.SetActive(false);
+				btn4.SetActive(false);
+				Rjoy.R_Upmove = 0;
+				Ljoy.L_Upmove = 0;
+				StartCoroutine("Game_Over");
+			StartCoroutine("GameoverAdRunning");
+		} 
+		if (other.gameObject.tag=="Sound_Collider")
+		{ 
+			Rolling_Ball.Play();
+		}
+	}
+    private void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag== "R_Stop_tag")
+        {
+			Ballhit.Play();
+		}
+		if (other.gameObject.tag == "L_Stop_tag")
+		{
+			Ballhit.Play();
+		}
+	}
+    IEnumerator Level_win()
+	{
+		// Hidden first, because a pause (timeScale 0) would stall the WaitForSeconds before the
+		// win panel.
+		Pause_btn.SetActive(false);
+		yield return new WaitForSeconds(0.5f);
+		GameWinLabel_obj.SetActive(true);
+		Win_Pannel.SetActive(true);
+		Win_menu_Anim.SetBool("Win_pannel_anim",true);
+		GameWinLabel.Play("Level_Win_text_Anim"); 
+		ASWin.Play();
+	}
+	IEnumerator Game_Over()
+	{
+		Pause_btn.SetActive(false);
+		yield return new WaitForSeconds(0.2f);
+		AsGame_over.Play();
+		Game_over_menu.SetActive(true); 
+		GameOverlabel.SetBool("Gameover_labelanim",true);
+		GameOverMenu.SetBool("Game_over_menu",true);
+		Ljoystic.SetActive(false);
+		Rjoystic.SetActive(false);
+	}
+	IEnumerator GameoverAdRunning()
+	{
+		// Decremented on every fall. At 0 an interstitial shows and the count resets to 4, which
+		// gives one ad per four losses from then on.
+		admanager_ref.Counter = admanager_ref.Counter - 1;
+		yield return new WaitForSeconds(0.5f);
+		print("Admanager counter is :" + admanager_ref.Counter);
+		if (admanager_ref.Counter == 0)
+		{
+			Ad_aip_manager.Instance.ShowInterstitialAd();
+			admanager_ref.Counter = 4;
+			print("Admanager counter is :" + admanager_ref.Counter);
+		}
+	}
+	public void GoLevel51()
+	{
+		// Unlocks the next level only on the first completion. The scene needs an object named
+		// "REFF" holding Level_Select_menu.
+		if (GAMEWIN50 == 0)
+		{
+			GameObject gm = GameObject.Find("REFF");
+			Level_Select_menu lsm = gm.GetComponent<Level_Select_menu>();
+			lsm.NextLevelUnlock();
+		}
+		PlayerPrefs.SetInt("GAMEWIN50", 1);
+		SceneManager.LoadScene("Level_3.11");
+	}
+	public void GoLevel_Select()
+	{
+		SceneManager.LoadScene("Level_Select_Menu");
+	}
+	public void RetryLevel()
+	{
+		SceneManager.LoadScene("Level_3.10");
+	}
+	public void GamePause()
+	{
+		Pause_menu.SetActive(true);
+		// This also freezes the WaitForSeconds calls in the coroutines until GameContinue restores
+		// a scale of 1.
+		Time.timeScale = 0f;
+	}
+	public void GameContinue()
+	{
+		Pause_menu.SetActive(false);
+		Time.timeScale = 1f;
+	}
+	public void GoMainMenu()
+	{
+		SceneManager.LoadScene("Home");
+	}
+}

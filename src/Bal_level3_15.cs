@@ -1,0 +1,254 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+ 
+/// <summary>
+/// Drives level 3.15. It counts stars toward 9, shows the win panel when all are collected, and
+/// shows the game-over menu when the ball falls.
+/// </summary>
+public class Bal_level3_15 : MonoBehaviour
+{
+    public GameObject Pause_btn;
+
+    public AudioSource AsGame_over;
+    public AudioSource Rolling_Ball;
+    public AudioSource Ballhit;
+    public AudioSource ASWin;
+    public AudioSource Ding;
+
+
+    public R_joystick Rjoy;
+    public Joystick Ljoy;
+
+    public GameObject Pause_menu;
+
+    public GameObject btn1;
+    public GameObject btn2;
+    public GameObject btn3;
+    public GameObject btn4;
+
+
+    public GameObject Down_collider;
+
+    public Text StarCountLable;
+    public Animator Star_label_ui;
+
+    public Animator Win_menu_Anim;
+    public GameObject Win_Pannel;
+    public GameObject GameWinLabel_obj;
+
+    public GameObject levelinfo;
+
+
+    public GameObject Game_over_menu;
+    public Animator GameOverMenu;
+    public Animator GameOverlabel;
+
+
+    public Animator GameWinLabel;
+
+
+    public GameObject Ljoystic;
+    public GameObject Rjoystic;
+    
+
+  
+    public int StarCounter;
+    public float ball_x;
+
+    public static int GAMEWIN55=0;
+
+
+                   
+
+    public GameObject ad_ref;
+    Ad_aip_manager admanager_ref;
+
+
+
+    void Start()
+    {
+        // An object tagged Ad_Manager must be in the scene, or the GetComponent call on a null
+        // result throws.
+        ad_ref = GameObject.FindGameObjectWithTag("Ad_Manager");
+        admanager_ref = ad_ref.GetComponent<Ad_aip_manager>();
+
+        // A missing key reads as 0, which means this level has not been won yet.
+        GAMEWIN55= PlayerPrefs.GetInt("GAMEWIN55");
+
+        Pause_menu.SetActive(false);
+
+        Win_Pannel.SetActive(false);
+        GameWinLabel_obj.SetActive(false);
+        Game_over_menu.SetActive(false);
+
+        levelinfo.SetActive(true);
+
+        // These tag lookups overwrite whatever joysticks were set in the Inspector.
+        Rjoy = GameObject.FindGameObjectWithTag("R_joy_tag").GetComponent<R_joystick>();
+        Ljoy = GameObject.FindGameObjectWithTag("L_joy_tag").GetComponent<Joystick>();
+
+
+    }
+
+   
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Star")
+        {
+            Star_label_ui.Play("Scrore_star_anim");
+            StarCounter ++;
+            StarCountLable.text = StarCounter.ToString()+"/9"; 
+            Ding.Play(); 
+            Destroy(other.gameObject);
+
+            // The check needs an exact 9, so this number and the "/9" label must match the number
+            // of Star objects in the scene.
+            if (StarCounter==9)
+            {
+                // With the fall trigger off, a ball that drops after winning cannot also reach
+                // game over.
+                Down_collider.GetComponent<Collider>().enabled = false;
+
+                btn1.SetActive(false);btn2.SetActive(false);
+                btn3.SetActive(false);btn4.SetActive(false);
+                Rjoy.R_Upmove = 0; Ljoy.L_Upmove = 0;
+
+              
+                // StartCoroutine by string finds the method by name at run time, so Level_win,
+                // Game_Over and GameoverAdRunning must keep these names.
+                StartCoroutine("Level_win");
+
+            }
+        }  
+
+        if (other.gameObject.tag == "Down_collider_tag")
+        {
+            btn1.SetActive(false);btn2.SetActive(false);
+            btn3.SetActive(false);btn4.SetActive(false);
+            Rjoy.R_Upmove = 0; Ljoy.L_Upmove = 0;
+
+            StartCoroutine("Game_Over");
+            StartCoroutine("GameoverAdRunning");
+
+
+        }
+
+
+        if (other.gameObject.tag == "Sound_Collider")
+        {
+            Rolling_Ball.Play();
+        }
+        
+    }
+    void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag == "R_Stop_tag")
+        {
+            Ballhit.Play();
+        }
+        if (other.gameObject.tag == "L_Stop_tag")
+        {
+            Ballhit.Play();
+        }
+    }
+
+
+    IEnumerator Level_win()
+    {
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.5f);
+        GameWinLabel_obj.SetActive(true);
+        Win_Pannel.SetActive(true);
+        Win_menu_Anim.SetBool("Win_pannel_anim", true);
+        GameWinLabel.Play("Level_Win_text_Anim");  
+        ASWin.Play();
+
+    }
+
+    IEnumerator Game_Over()
+    {
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.2f);
+        AsGame_over.Play();
+        Game_over_menu.SetActive(true);
+        GameOverlabel.SetBool("Gameover_labelanim", true);
+        GameOverMenu.SetBool("Game_over_menu", true);
+        Ljoystic.SetActive(false);
+        Rjoystic.SetActive(false);
+    }
+
+    IEnumerator GameoverAdRunning()
+    {
+        // Each fall takes one off the ad manager's shared counter. Half a second later, a value of
+        // exactly 0 shows an interstitial and resets the counter to 4, so after a reset the fourth
+        // fall brings the next ad.
+        admanager_ref.Counter -= 1;
+         yield return new WaitForSeconds(0.5f);
+        print("Admanager counter is :" + admanager_ref.Counter);   
+        if (admanager_ref.Counter==0)
+        {
+            Ad_aip_manager.Instance.ShowInterstitialAd();
+            admanager_ref.Counter = 4;  
+            print("Admanager counter is :" + admanager_ref.Counter);
+        }
+    }
+
+
+
+
+    public void GoLevel56()
+    {
+       
+        // The next level is unlocked only on the first win. The flag saved below prevents repeat
+        // unlocks, and an object named REFF with Level_Select_menu must be present.
+        if (GAMEWIN55==0)
+        {
+            GameObject REF;
+            REF = GameObject.Find("REFF");
+            Level_Select_menu REFScript;
+            REFScript = REF.GetComponent<Level_Select_menu>();
+            REFScript.NextLevelUnlock();
+        }
+
+        PlayerPrefs.SetInt("GAMEWIN55", 1);
+        SceneManager.LoadScene("Level_3.16");
+    }
+
+    public void GoLevel_Select()
+    {
+         
+        SceneManager.LoadScene("Level_Select_Menu");
+    }
+
+    public void RetryLevel()
+    {
+       
+        SceneManager.LoadScene("Level_3.15");
+    }
+
+    public void GamePause()
+    {
+        
+        Pause_menu.SetActive(true);
+
+        // Pausing at a time scale of 0 also halts the scaled WaitForSeconds waits.
+        Time.timeScale = 0;
+    }
+    public void GameContinue()
+    {
+        
+        Pause_menu.SetActive(false);
+        Time.timeScale = 1;
+    }
+
+    public void GoMainMenu()
+    {
+       
+        SceneManager.LoadScene("Home");
+    }
+
+    
+}

@@ -1,0 +1,206 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+/// <summary>
+/// Stage 3.6 controller on the ball: ten stars win, and contact with the fall trigger loses.
+/// </summary>
+public class Bal_level3_6 : MonoBehaviour
+{
+    public GameObject Pause_btn;
+    public AudioSource AsGame_over;
+    public AudioSource Rolling_Ball;
+    public AudioSource Ballhit;
+    public AudioSource ASWin;
+    public AudioSource Ding;
+    public R_joystick Rjoy;
+    public Joystick Ljoy;
+    public GameObject Pause_menu;
+    public GameObject btn1;
+    public GameObject btn2;
+    public GameObject btn3;
+    public GameObject btn4;
+    public GameObject Down_collider;
+    public Text StarCountLable;
+    public Animator Star_label_ui;
+    public Animator Win_menu_Anim;
+    public GameObject Win_Pannel;
+    public GameObject GameWinLabel_obj;
+    public GameObject levelinfo;
+    public GameObject Game_over_menu;
+    public Animator GameOverMenu;
+    public Animator GameOverlabel;
+    public Animator GameWinLabel;
+    public GameObject Ljoystic;
+    public GameObject Rjoystic;
+    public int StarCounter;
+    public float ball_x;
+    public GameObject ad_ref;
+    private Ad_aip_manager admanager_ref;
+    public static int GAMEWIN46 = 0;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // The ad manager and joysticks must carry these tags at Start, or the chained lookups
+        // throw.
+        ad_ref = GameObject.FindGameObjectWithTag("Ad_Manager");
+        admanager_ref = ad_ref.GetComponent<Ad_aip_manager>();
+        // PlayerPrefs returns 0 when the key is missing, meaning the stage has never been won.
+        GAMEWIN46 = PlayerPrefs.GetInt("GAMEWIN46");
+        Pause_menu.SetActive(false);
+        Win_Pannel.SetActive(false);
+        GameWinLabel_obj.SetActive(false);
+        Game_over_menu.SetActive(false);
+        levelinfo.SetActive(true);
+        Rjoy = GameObject.FindGameObjectWithTag("R_joy_tag").GetComponent<R_joystick>();
+        Ljoy = GameObject.FindGameObjectWithTag("L_joy_tag").GetComponent<Joystick>();
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Star")
+        {
+            Star_label_ui.Play("Scrore_star_anim");
+            StarCounter++;
+            // The "/10" text and the check below must match the stars actually placed in this
+            // stage.
+            StarCountLable.text = StarCounter.ToString() + "/10";
+            Ding.Play();
+            Destroy(other.gameObject);
+            if (StarCounter == 10)
+            {
+                // The fall trigger is shut off first, so a ball rolling off after the win does not
+                // lose as well.
+                Down_collider.GetComponent<Collider>().enabled = false;
+                btn1.SetActive(false);
+                btn2.SetActive(false);
+                btn3.SetActive(false);
+                btn4.SetActive(false);
+                Rjoy.R_Upmove = 0;
+                Ljoy.L_Upmove = 0;
+                // The coroutine is named by string, so a rename breaks this call silently.
+                StartCoroutine("Level_win");
+
+            }
+        }
+        if (other.gameObject.tag == "Down_collider_tag")
+        {
+            btn1.SetActive(false);
+            btn2.SetActive(false);
+            btn3.SetActive(false);
+            btn4.SetActive(false);
+            Rjoy.R_Upmove = 0;
+            Ljoy.L_Upmove = 0;
+            StartCoroutine("Game_Over");
+            StartCoroutine("GameoverAdRunning");
+
+        }
+        if (other.gameObject.tag == "Sound_Collider")
+        {
+            Rolling_Ball.Play();
+        }
+
+    }
+    void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag == "R_Stop_tag")
+        {
+            Ballhit.Play();
+
+        }
+        if (other.gameObject.tag == "L_Stop_tag")
+        {
+            Ballhit.Play();
+        }
+    }
+    IEnumerator Level_win()
+    {
+        Pause_btn.SetActive(false);
+        // This wait uses scaled time, so it pauses together with the game.
+        yield return new WaitForSeconds(0.5f);
+        GameWinLabel_obj.SetActive(true);
+        Win_Pannel.SetActive(true);
+        Win_menu_Anim.SetBool("Win_pannel_anim", true);
+        GameWinLabel.Play("Level_Win_text_Anim");
+        ASWin.Play();
+    }
+
+    IEnumerator Game_Over()
+    {
+        Pause_btn.SetActive(false);
+        yield return new WaitForSeconds(0.2f);
+        AsGame_over.Play();
+        Game_over_menu.SetActive(true);
+        GameOverlabel.SetBool("Gameover_labelanim", true);
+        GameOverMenu.SetBool("Game_over_menu", true);
+        Ljoystic.SetActive(false);
+        Rjoystic.SetActive(false);
+    }
+    IEnumerator GameoverAdRunning()
+    {
+        // From 4, successive losses give 3, 2, 1, 0. Only an exact zero shows the ad and resets
+        // the counter to 4, so every fourth loss shows one.
+        admanager_ref.Counter -= 1;
+        yield return new WaitForSeconds(0.5f);
+        print("Admanager counter is :" + admanager_ref.Counter);
+        if (admanager_ref.Counter == 0)
+        {
+            Ad_aip_manager.Instance.ShowInterstitialAd();
+            admanager_ref.Counter = 4;
+            print("Admanager counter is :" + admanager_ref.Counter);
+
+        }
+
+    }
+    public void GoLevel47()
+    {
+        // The unlock runs once, on first completion, and the saved flag makes later wins skip it.
+        if (GAMEWIN46 == 0)
+        {
+            // With no object named REFF, Find gives null and the next line throws before saving or
+            // loading.
+            GameObject Game_Object_reff = GameObject.Find("REFF");
+            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
+            script_refference.NextLevelUnlock();
+
+        }
+        PlayerPrefs.SetInt("GAMEWIN46", 1);
+
+        SceneManager.LoadScene("Level_3.7");
+
+    }
+    public void GoLevel_Select()
+    {
+
+        SceneManager.LoadScene("Level_Select_Menu");
+
+    }
+    public void RetryLevel()
+    {
+        SceneManager.LoadScene("Level_3.6");
+
+    }
+    public void GamePause()
+    {
+
+        Pause_menu.SetActive(true);
+        // Coroutine delays on scaled time also wait until GameContinue puts the time scale back to
+        // 1.
+        Time.timeScale = 0;
+
+    }
+    public void GameContinue()
+    {
+
+        Pause_menu.SetActive(false);
+        Time.timeScale = 1;
+    }
+    public void GoMainMenu()
+    {
+
+        SceneManager.LoadScene("Home");
+    }
+
+
+}
