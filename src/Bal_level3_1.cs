@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Runs level 3.1 from the object that hits stars, the fall collider and the stop walls.

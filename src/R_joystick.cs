@@ -10,7 +10,7 @@ public class R_joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     public GameObject R_UpBtn_Cerceve;
     public GameObject R_downBtn_Cerceve;
     public int btnarrow1;
-    public int R_Upmove;
+    public float R_Upmove;
     public float Rgrilivector_pos;
     public GameObject Mile;
     private Image Joyarka;
