@@ -21,8 +21,6 @@ public class ResetPlayerPrefs : MonoBehaviour
         PlayerPrefs.SetInt("UnlockAlllevels_btn", 1);
         PlayerPrefs.SetInt("UnlockAllLevelsfText", 1);
 
-        // Only GAMEWIN1 to GAMEWIN40 are cleared; a level numbered past 40 keeps its win record
-        // unless a line is added here.
         PlayerPrefs.SetInt("GAMEWIN1", 0); //Bölümleri resetle
         PlayerPrefs.SetInt("GAMEWIN2", 0);
         PlayerPrefs.SetInt("GAMEWIN3", 0);
@@ -63,6 +61,7 @@ public class ResetPlayerPrefs : MonoBehaviour
         PlayerPrefs.SetInt("GAMEWIN38", 0);
         PlayerPrefs.SetInt("GAMEWIN39", 0);
         PlayerPrefs.SetInt("GAMEWIN40", 0);
+        for (int level = 41; level <= 60; level++) PlayerPrefs.SetInt("GAMEWIN" + level, 0);
 
        
         print("Reset PlayerPrafs is OK!");
