@@ -109,8 +109,7 @@ public class Bal_level1_9 : MonoBehaviour
                 Rjoy.R_Upmove = 0;
                 Ljoy.L_Upmove = 0;
                 StartCoroutine("Level_win");
-                // In this level the ad counter advances on a win. The fall branch below does not
-                // touch it.
+                // In this level the ad counter advances on a win as well as on a fall.
                 StartCoroutine("GameoverAdRunning");
             }
         }
@@ -124,6 +123,7 @@ public class Bal_level1_9 : MonoBehaviour
             Rjoy.R_Upmove = 0;
             Ljoy.L_Upmove = 0;
             StartCoroutine("Game_Over");
+            StartCoroutine("GameoverAdRunning");
         }
 
         if (other.gameObject.tag == "Sound_Collider")
