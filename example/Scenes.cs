@@ -132,12 +132,11 @@ public static class Scenes
     {
         Type type = typeof(Level_Select_menu).Assembly.GetType("Bal_level" + scene.Substring(6).Replace('.', '_'));
         GameObject ball = Make("Ball");
-        Component script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(ball, null);
+        Component script = Add(ball, type);
         foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => Filled.Contains(f.FieldType)))
         {
             GameObject go = Make(field.Name);
-            field.SetValue(script, field.FieldType == typeof(GameObject) ? go
-                : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType).Invoke(go, null));
+            field.SetValue(script, field.FieldType == typeof(GameObject) ? go : Add(go, field.FieldType));
         }
         Trigger(Named("Down_collider"), "Down_collider_tag");
         for (int i = 1; i <= 20; i++) Trigger(Make("Star" + i), "Star");
@@ -176,6 +175,10 @@ public static class Scenes
         Objects.Add(go);
         return go;
     }
+
+    // AddComponent for a type known only at run time.
+    static Component Add(GameObject go, Type type) =>
+        (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 
     static void Trigger(GameObject go, string tag)
     {
