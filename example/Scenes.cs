@@ -87,9 +87,16 @@ public static class Scenes
         return new PointerEventData { position = new Vector2(xy[0], xy[1]) };
     }
 
-    // A button press: the public method of that name on a script of the scene.
+    // A button press: the public method of that name on a script of the scene. A PlayLevel method
+    // is pressed through its level button (PlayLevel2_21 through Button21), which may be locked.
     static void Press(string methodName)
     {
+        Button button = methodName.StartsWith("PlayLevel") ? Named("Button" + methodName.Split('_').Last())?.GetComponent<Button>() : null;
+        if (button != null && !button.interactable)
+        {
+            Console.WriteLine(button.name + " is locked: " + methodName + " does nothing");
+            return;
+        }
         foreach (MonoBehaviour script in Objects.SelectMany(go => go.GetComponents<MonoBehaviour>()))
         {
             MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);

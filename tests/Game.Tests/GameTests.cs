@@ -84,8 +84,9 @@ public class GameTests : IDisposable
     public void LevelSelectLocksTheButtonsPastTheLevelReached()
     {
         int[] Usable() => Enumerable.Range(1, 60).Where(i => Scenes.Named("Button" + i).GetComponent<Button>().interactable).ToArray();
-        Open("Level_Select_Menu");
+        Open("Level_Select_Menu", "PlayLevel1_2");
         Assert.Equal(new[] { 1 }, Usable());
+        Assert.Equal(("Level_Select_Menu", 1), (Scene, Count("Button2 is locked: PlayLevel1_2 does nothing")));
         PlayerPrefs.SetInt("levelReached", 3);
         Open("Level_Select_Menu");
         Assert.Equal(new[] { 1, 2, 3 }, Usable());
@@ -165,6 +166,7 @@ public class GameTests : IDisposable
     [Fact]
     public void EveryFallInEveryLevelCountsDownTheSharedCounterAndEveryFourthShowsAnInterstitial()
     {
+        PlayerPrefs.SetInt("levelReached", 60);
         Open("Level_Select_Menu");
         for (int n = 1; n <= 60; n++)
         {
