@@ -253,11 +253,13 @@ public void GoLevel11()
 public void GoLevel_Select()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_1.10");
     }
 
@@ -278,6 +280,7 @@ public void GoLevel_Select()
      public void GoMainMenu()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Home");
     }
 }

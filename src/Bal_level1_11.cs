@@ -251,11 +251,13 @@ public void GoLevel12()
 public void GoLevel_Select()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_1.11");
     }
 
@@ -276,6 +278,7 @@ public void GoLevel_Select()
      public void GoMainMenu()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Home");
     }
 }

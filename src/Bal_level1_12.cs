@@ -258,11 +258,13 @@ public void GoLevel13()
 public void GoLevel_Select()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_1.12");
     }
 
@@ -283,6 +285,7 @@ public void GoLevel_Select()
      public void GoMainMenu()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Home");
     }
 }

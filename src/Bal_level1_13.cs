@@ -250,11 +250,13 @@ public void GoLevel14()
 public void GoLevel_Select()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_1.13");
     }
 
@@ -275,6 +277,7 @@ public void GoLevel_Select()
      public void GoMainMenu()
     {
         
+         Time.timeScale = 1.0f;
          SceneManager.LoadScene("Home");
     }
 }

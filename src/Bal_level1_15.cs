@@ -189,11 +189,13 @@ public class Bal_level1_15 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale=1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale=1f;
         SceneManager.LoadScene("Level_1.15");
     }
 
@@ -215,6 +217,7 @@ public class Bal_level1_15 : MonoBehaviour
      public void GoMainMenu()
     {
         
+        Time.timeScale=1f;
         SceneManager.LoadScene("Home");
     }
 

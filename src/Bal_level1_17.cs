@@ -187,10 +187,12 @@ public class Bal_level1_17 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Level_1.17");
     }
     public void GamePause()
@@ -207,6 +209,7 @@ public class Bal_level1_17 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Home");
     }
 

@@ -185,10 +185,12 @@ public class Bal_level1_18 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Level_1.18");
     }
     public void GamePause()
@@ -205,6 +207,7 @@ public class Bal_level1_18 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale=1;
         SceneManager.LoadScene("Home");
     }
 

@@ -242,11 +242,13 @@ public class Bal_level1_2 : MonoBehaviour
 
 	public void GoHome()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 
 	public void RetryLevel()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_1.2");
 	}
 
@@ -267,6 +269,7 @@ public class Bal_level1_2 : MonoBehaviour
 
 	public void GoMainMenu()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Home");
 	}
 

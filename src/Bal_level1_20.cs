@@ -238,6 +238,7 @@ public class Bal_level1_20 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
@@ -245,6 +246,7 @@ public class Bal_level1_20 : MonoBehaviour
     {
         // Reloading the scene rebuilds every instance field, so StarCounter starts again from its
         // scene value.
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_1.20");
     }
 
@@ -263,6 +265,7 @@ public class Bal_level1_20 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 

@@ -246,11 +246,13 @@ public class Bal_level1_3 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_1.3");
     }
 
@@ -270,6 +272,7 @@ public class Bal_level1_3 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 }

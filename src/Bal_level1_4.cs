@@ -205,6 +205,7 @@ public class Bal_level1_4 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     //...................Go_lave_Select ends..............
@@ -214,6 +215,7 @@ public class Bal_level1_4 : MonoBehaviour
     public void RetryLevel()
     {
 
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_1.4");
     }
     //...................Level_Restart ends..............
@@ -238,6 +240,7 @@ public class Bal_level1_4 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 

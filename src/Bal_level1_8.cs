@@ -233,19 +233,21 @@ public class Bal_level1_8 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_1.8");
     }
 
     public void GamePause()
     {
         Pause_menu.SetActive(true);
-        // Time.timeScale is global and persists across scene loads. Here only GameContinue sets it
-        // back to 1.
+        // Time.timeScale is global and persists across scene loads, so GameContinue and the retry,
+        // level-select and main-menu buttons set it back to 1.
         Time.timeScale = 0;
     }
 
@@ -257,6 +259,7 @@ public class Bal_level1_8 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 }

@@ -177,11 +177,13 @@ public class Bal_level2_10 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_2.10");
     }
 
@@ -200,6 +202,7 @@ public class Bal_level2_10 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Home");
     }
 }

@@ -175,11 +175,13 @@ public class Bal_level2_13 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Level_2.13");
     }
 
@@ -198,6 +200,7 @@ public class Bal_level2_13 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("Home");
     }
 }

@@ -203,11 +203,13 @@ public void GoLevel36()
 
 public void GoLevel_Select()
 {
+    Time.timeScale = 1;
     SceneManager.LoadScene("Level_Select_Menu");
 }
 
 public void RetryLevel()
 {
+    Time.timeScale = 1;
     SceneManager.LoadScene("Level_2.15");
 }
 
@@ -226,6 +228,7 @@ public void GameContinue()
 
  public void GoMainMenu()
 {
+    Time.timeScale = 1;
     SceneManager.LoadScene("Home");
 }
 

@@ -215,11 +215,13 @@ public class Bal_level2_16 : MonoBehaviour
 	
 	public void GoLevel_Select()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 	
 	public void RetryLevel()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Level_2.16");
 	}
 	
@@ -238,6 +240,7 @@ public class Bal_level2_16 : MonoBehaviour
 	
 	 public void GoMainMenu()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Home");
 	}
 		

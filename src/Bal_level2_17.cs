@@ -210,11 +210,13 @@ public class Bal_level2_17 : MonoBehaviour
 	
 	public void GoLevel_Select()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 	
 	public void RetryLevel()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Level_2.17");
 	}
 	
@@ -233,6 +235,7 @@ public class Bal_level2_17 : MonoBehaviour
 	
 	 public void GoMainMenu()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("Home");
 	}
 		

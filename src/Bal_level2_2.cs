@@ -174,10 +174,12 @@ public class Bal_level2_2 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_2.2");
     }
     public void GamePause()
@@ -194,6 +196,7 @@ public class Bal_level2_2 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

@@ -175,10 +175,12 @@ public class Bal_level2_20 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_2.20");
     }
     public void GamePause()
@@ -195,6 +197,7 @@ public class Bal_level2_20 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

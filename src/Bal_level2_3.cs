@@ -173,10 +173,12 @@ public class Bal_level2_3 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {      
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_2.3");
     }
     public void GamePause()
@@ -193,6 +195,7 @@ public class Bal_level2_3 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

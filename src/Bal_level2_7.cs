@@ -185,10 +185,12 @@ public class Bal_level2_7 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_2.7");
     }
     public void GamePause()
@@ -207,6 +209,7 @@ public class Bal_level2_7 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
 
     }

@@ -183,10 +183,12 @@ public class Bal_level2_9 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_2.9");
     }
     public void GamePause()
@@ -204,6 +206,7 @@ public class Bal_level2_9 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
 
     }

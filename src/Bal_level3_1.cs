@@ -148,10 +148,12 @@ public class Bal_level3_1 : MonoBehaviour {
 	}
 	public void GoLevel_Select()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 	public void RetryLevel()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_3.1");
 	}
 	public void GamePause()
@@ -168,6 +170,7 @@ public class Bal_level3_1 : MonoBehaviour {
 	}
 	public void GoMainMenu()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Home");
 	}
 }

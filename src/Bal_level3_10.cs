@@ -146,10 +146,12 @@ public class Bal_level3_10 : MonoBehaviour {
 	}
 	public void GoLevel_Select()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 	public void RetryLevel()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_3.10");
 	}
 	public void GamePause()
@@ -166,6 +168,7 @@ public class Bal_level3_10 : MonoBehaviour {
 	}
 	public void GoMainMenu()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Home");
 	}
 }

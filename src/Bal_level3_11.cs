@@ -149,10 +149,12 @@ public class Bal_level3_11 : MonoBehaviour {
 	}
 	public void GoLevel_Select()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_Select_Menu");
 	}
 	public void RetryLevel()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_3.11");
 	}
 	public void GamePause()
@@ -167,6 +169,7 @@ public class Bal_level3_11 : MonoBehaviour {
 	}
 	public void GoMainMenu()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Home");
 	}
 }

@@ -195,10 +195,12 @@ public class Bal_level3_12 : MonoBehaviour
 
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
     public void RetryLevel()
     {
+       Time.timeScale = 1f;
        SceneManager.LoadScene("Level_3.12"); 
     }
 
@@ -216,6 +218,7 @@ public class Bal_level3_12 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 }

@@ -225,12 +225,14 @@ public class Bal_level3_14 : MonoBehaviour
     public void GoLevel_Select()
     {
          
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.14");
     }
 
@@ -252,6 +254,7 @@ public class Bal_level3_14 : MonoBehaviour
     public void GoMainMenu()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

@@ -220,12 +220,14 @@ public class Bal_level3_15 : MonoBehaviour
     public void GoLevel_Select()
     {
          
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.15");
     }
 
@@ -247,6 +249,7 @@ public class Bal_level3_15 : MonoBehaviour
     public void GoMainMenu()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

@@ -223,12 +223,14 @@ public class Bal_level3_16 : MonoBehaviour
     public void GoLevel_Select()
     {
          
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.16");
     }
 
@@ -250,6 +252,7 @@ public class Bal_level3_16 : MonoBehaviour
     public void GoMainMenu()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

@@ -224,12 +224,14 @@ public class Bal_level3_17 : MonoBehaviour
     public void GoLevel_Select()
     {
          
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.17");
     }
 
@@ -251,6 +253,7 @@ public class Bal_level3_17 : MonoBehaviour
     public void GoMainMenu()
     {
        
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

@@ -197,18 +197,20 @@ public class Bal_level3_18 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_3.18");
     }
     public void GamePause()
     {
         Pause_menu.SetActive(true);
-        // timeScale is global and survives scene loads. In this script only GameContinue sets it
-        // back to 1.
+        // timeScale is global and survives scene loads, so GameContinue and the
+        // retry, level-select and main-menu buttons set it back to 1.
         Time.timeScale = 0f;
     }
     public void GameContinue()
@@ -218,6 +220,7 @@ public class Bal_level3_18 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
 
     }

@@ -198,17 +198,20 @@ public class Bal_level3_19 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_3.19");
     }
     public void GamePause()
     {
         Pause_menu.SetActive(true);
-        // Time.timeScale stays 0 across scene loads until GameContinue sets it back to 1.
+        // Time.timeScale stays 0 across scene loads, so GameContinue and the retry, level-select
+        // and main-menu buttons set it back to 1.
         Time.timeScale = 0f;
     }
     public void GameContinue()
@@ -218,6 +221,7 @@ public class Bal_level3_19 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
 
     }

@@ -223,18 +223,20 @@ public class Bal_level3_2 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_3.2");
     }
     public void GamePause()
     {
         Pause_menu.SetActive(true);
-        // timeScale is global and carries into later scenes. Here only GameContinue restores it to
-        // 1.
+        // timeScale is global and carries into later scenes, so GameContinue and the
+        // retry, level-select and main-menu buttons restore it to 1.
         Time.timeScale = 0f;
     }
     public void GameContinue()
@@ -244,6 +246,7 @@ public class Bal_level3_2 : MonoBehaviour
     }
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
 
     }

@@ -175,11 +175,13 @@ public class Bal_level3_3 : MonoBehaviour
     public void GoLevel_Select()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
 
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.3");
 
     }
@@ -200,6 +202,7 @@ public class Bal_level3_3 : MonoBehaviour
     public void GoMainMenu()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

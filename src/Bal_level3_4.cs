@@ -179,11 +179,13 @@ public class Bal_level3_4 : MonoBehaviour
     public void GoLevel_Select()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
 
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.4");
 
     }
@@ -204,6 +206,7 @@ public class Bal_level3_4 : MonoBehaviour
     public void GoMainMenu()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

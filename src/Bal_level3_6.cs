@@ -173,11 +173,13 @@ public class Bal_level3_6 : MonoBehaviour
     public void GoLevel_Select()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
 
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.6");
 
     }
@@ -199,6 +201,7 @@ public class Bal_level3_6 : MonoBehaviour
     public void GoMainMenu()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

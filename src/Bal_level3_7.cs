@@ -177,11 +177,13 @@ public class Bal_level3_7 : MonoBehaviour
     public void GoLevel_Select()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_Select_Menu");
 
     }
     public void RetryLevel()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Level_3.7");
 
     }
@@ -203,6 +205,7 @@ public class Bal_level3_7 : MonoBehaviour
     public void GoMainMenu()
     {
 
+        Time.timeScale = 1;
         SceneManager.LoadScene("Home");
     }
 

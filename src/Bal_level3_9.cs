@@ -312,6 +312,7 @@ public class Bal_level3_9 : MonoBehaviour
 	public void GoLevel_Select(){
 		
 		
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Level_Select_Menu");
 
 		
@@ -321,6 +322,7 @@ public class Bal_level3_9 : MonoBehaviour
 	
 	public void RetryLevel(){
 
+		Time.timeScale = 1f;
 		SceneManager.LoadScene ("Level_3.9");
 
 	}
@@ -333,8 +335,8 @@ public class Bal_level3_9 : MonoBehaviour
 		Pause_menu.SetActive (true);
 		
 		
-		// Time.timeScale is global and stays set across scene loads. Only GameContinue sets it
-		// back to 1.
+		// Time.timeScale is global and stays set across scene loads, so GameContinue and the
+		// retry, level-select and main-menu buttons set it back to 1.
 		Time.timeScale = 0f;
 		
 
@@ -361,6 +363,7 @@ public class Bal_level3_9 : MonoBehaviour
 	public void GoMainMenu(){
 		
 
+	Time.timeScale = 1f;
 	SceneManager.LoadScene("Home");
 
 

@@ -174,11 +174,13 @@ public class Bal_level2_5 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_2.5");
     }
 
@@ -197,6 +199,7 @@ public class Bal_level2_5 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 

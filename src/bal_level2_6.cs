@@ -175,11 +175,13 @@ public class Bal_level2_6 : MonoBehaviour
     }
     public void GoLevel_Select()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_Select_Menu");
     }
 
     public void RetryLevel()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level_2.6");
     }
 
@@ -198,6 +200,7 @@ public class Bal_level2_6 : MonoBehaviour
 
     public void GoMainMenu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Home");
     }
 

@@ -201,13 +201,17 @@ public class GameTests : IDisposable
         for (int n = 1; n <= 60; n++)
         {
             string level = LevelName(n);
-            Open(level, "trigger:Star", "RetryLevel");
+            // Each is also in the pause menu, and the scene it opens runs at normal speed.
+            Open(level, "trigger:Star", "GamePause", "RetryLevel");
             Assert.Equal(level, Scene);
             Assert.NotNull(GameObject.Find("Star1"));
-            Open(level, n == 2 ? "GoHome" : "GoLevel_Select");
+            Assert.Equal(1f, Time.timeScale);
+            Open(level, "GamePause", n == 2 ? "GoHome" : "GoLevel_Select");
             Assert.Equal("Level_Select_Menu", Scene);
-            Open(level, "GoMainMenu");
+            Assert.Equal(1f, Time.timeScale);
+            Open(level, "GamePause", "GoMainMenu");
             Assert.Equal("Home", Scene);
+            Assert.Equal(1f, Time.timeScale);
         }
     }
 
