@@ -239,9 +239,9 @@ public void GoLevel11()
     if(GAMEWIN10==0)
     {
         // An object named "REFF" carrying Level_Select_menu must be active when this runs.
-        GameObject fin = GameObject.Find("REFF");
-        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
-        fsdf.NextLevelUnlock();
+        GameObject reff = GameObject.Find("REFF");
+        Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
 
     }
     

@@ -238,9 +238,9 @@ public void GoLevel12()
     if(GAMEWIN11==0)      //Game 11 is not done completely
     {
         // Requires an active object named "REFF" with Level_Select_menu.
-        GameObject fin = GameObject.Find("REFF");
-        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
-        fsdf.NextLevelUnlock();
+        GameObject reff = GameObject.Find("REFF");
+        Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
 
     }
     PlayerPrefs.SetInt("GAMEWIN11",1);

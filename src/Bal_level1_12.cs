@@ -246,9 +246,9 @@ public void GoLevel13()
     if(GAMEWIN12==0)
     {
         // An active "REFF" object with Level_Select_menu has to exist here.
-        GameObject fin = GameObject.Find("REFF");
-        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
-        fsdf.NextLevelUnlock();
+        GameObject reff = GameObject.Find("REFF");
+        Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
 
     }
     PlayerPrefs.SetInt("GAMEWIN12",1);

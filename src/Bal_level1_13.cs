@@ -238,9 +238,9 @@ public void GoLevel14()
     if(GAMEWIN13==0)
     {
         // Needs an active object named "REFF" with Level_Select_menu.
-        GameObject fin = GameObject.Find("REFF");
-        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
-        fsdf.NextLevelUnlock();
+        GameObject reff = GameObject.Find("REFF");
+        Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
 
     }
     PlayerPrefs.SetInt("GAMEWIN13",1);

@@ -246,9 +246,9 @@ public void GoLevel15()
     if(GAMEWIN14==0)
     {
         // An active object named "REFF" with Level_Select_menu must be present.
-        GameObject fin = GameObject.Find("REFF");
-        Level_Select_menu fsdf = fin.GetComponent<Level_Select_menu>();
-        fsdf.NextLevelUnlock();
+        GameObject reff = GameObject.Find("REFF");
+        Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
 
     }
     PlayerPrefs.SetInt("GAMEWIN14",1);

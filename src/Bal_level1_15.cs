@@ -179,9 +179,9 @@ public class Bal_level1_15 : MonoBehaviour
         // this afterwards. The scene needs an object named "REFF" that carries Level_Select_menu.
         if(GAMEWIN15==0)
         {
-            GameObject createreff=GameObject.Find("REFF");
-            Level_Select_menu Lsmref=createreff.GetComponent<Level_Select_menu>();
-             Lsmref.NextLevelUnlock();
+            GameObject reff=GameObject.Find("REFF");
+            Level_Select_menu levelSelect=reff.GetComponent<Level_Select_menu>();
+             levelSelect.NextLevelUnlock();
         }
                   PlayerPrefs.SetInt("GAMEWIN15",1);
                  SceneManager.LoadScene("Level_1.16");

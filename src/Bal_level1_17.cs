@@ -173,13 +173,13 @@ public class Bal_level1_17 : MonoBehaviour
         // passes just load it.
         if(GAMEWIN17==0)
         {
-            GameObject temp;
-        // Needs an object named "REFF" with Level_Select_menu, otherwise temp is null and
+            GameObject reff;
+        // Needs an object named "REFF" with Level_Select_menu, otherwise reff is null and
         // GetComponent throws.
-        temp= GameObject.Find("REFF");
-        Level_Select_menu ss;
-        ss = temp.GetComponent<Level_Select_menu>();
-        ss.NextLevelUnlock();
+        reff= GameObject.Find("REFF");
+        Level_Select_menu levelSelect;
+        levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
         }
         // Marking the level passed is what keeps the unlock above from repeating.
         PlayerPrefs.SetInt("GAMEWIN17", 1);

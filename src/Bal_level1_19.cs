@@ -171,13 +171,13 @@ public class Bal_level1_19 : MonoBehaviour
         // passes just load it.
         if(GAMEWIN19==0)
         {
-            GameObject temp;
-        // Needs an object named "REFF" with Level_Select_menu, otherwise temp is null and
+            GameObject reff;
+        // Needs an object named "REFF" with Level_Select_menu, otherwise reff is null and
         // GetComponent throws.
-        temp= GameObject.Find("REFF");
-        Level_Select_menu ss;
-        ss = temp.GetComponent<Level_Select_menu>();
-        ss.NextLevelUnlock();
+        reff= GameObject.Find("REFF");
+        Level_Select_menu levelSelect;
+        levelSelect = reff.GetComponent<Level_Select_menu>();
+        levelSelect.NextLevelUnlock();
         }
         // Marking the level passed is what keeps the unlock above from repeating.
         PlayerPrefs.SetInt("GAMEWIN19", 1);

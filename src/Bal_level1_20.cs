@@ -225,9 +225,9 @@ public class Bal_level1_20 : MonoBehaviour
         // Level_Select_menu must exist at that point.
         if (GAMEWIN20 == 0)
         {
-            GameObject ADD_manager = GameObject.Find("REFF");
-            Level_Select_menu add_manager = ADD_manager.GetComponent<Level_Select_menu>();
-            add_manager.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
 

@@ -233,9 +233,9 @@ public class Bal_level1_3 : MonoBehaviour
         // skip the unlock.
         if (GAMEWIN3 == 0)
         {
-            GameObject ADD_manager = GameObject.Find("REFF");
-            Level_Select_menu add_manager = ADD_manager.GetComponent<Level_Select_menu>();
-            add_manager.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
 

@@ -191,9 +191,9 @@ public class Bal_level1_4 : MonoBehaviour
         // the first win. Replays skip the unlock.
         if (GAMEWIN4 == 0)
         {
-            GameObject Refference = GameObject.Find("REFF");
-            Level_Select_menu Lsm = Refference.GetComponent<Level_Select_menu>();
-            Lsm.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN4", 1);
 

@@ -217,9 +217,9 @@ public class Bal_level1_6 : MonoBehaviour
         if (GAMEWIN6 == 0)
         {
             // Find returns null when no object named REFF is loaded, and GetComponent then throws.
-            GameObject REF = GameObject.Find("REFF");
-            Level_Select_menu LS = REF.GetComponent<Level_Select_menu>();
-            LS.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN6", 1);
         SceneManager.LoadScene("Level_1.7");

@@ -167,9 +167,9 @@ public class Bal_level2_1 : MonoBehaviour
         // again. An active object named REFF with a Level_Select_menu must be in the scene.
         if(GAMEWIN21 == 0)
         {
-            GameObject ref_obj = GameObject.Find("REFF");
-            Level_Select_menu level_ref = ref_obj.GetComponent<Level_Select_menu>();
-            level_ref.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN21", 1);
         SceneManager.LoadScene("Level_2.2");

@@ -168,9 +168,9 @@ public class Bal_level2_10 : MonoBehaviour
         // scene.
         if(GAMEWIN30 == 0)
         {
-            GameObject ref_obj = GameObject.Find("REFF");
-            Level_Select_menu level_ref = ref_obj.GetComponent<Level_Select_menu>();
-            level_ref.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN30", 1);
         SceneManager.LoadScene("Level_2.11");

@@ -165,9 +165,9 @@ public class Bal_level2_12 : MonoBehaviour
         // replays. An active object named REFF with a Level_Select_menu must be present.
         if(GAMEWIN32 == 0)
         {
-            GameObject ref_obj = GameObject.Find("REFF");
-            Level_Select_menu level_ref = ref_obj.GetComponent<Level_Select_menu>();
-            level_ref.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN32", 1);
         SceneManager.LoadScene("Level_2.13");

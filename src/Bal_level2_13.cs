@@ -166,9 +166,9 @@ public class Bal_level2_13 : MonoBehaviour
         // unlocks. REFF must be an active object with a Level_Select_menu.
         if(GAMEWIN33 == 0)
         {
-            GameObject ref_obj = GameObject.Find("REFF");
-            Level_Select_menu level_ref = ref_obj.GetComponent<Level_Select_menu>();
-            level_ref.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN33", 1);
         SceneManager.LoadScene("Level_2.14");

@@ -205,8 +205,8 @@ public class Bal_level2_14 : MonoBehaviour
 			if(GAMEWIN34==0)
 			{
 			GameObject reff = GameObject.Find("REFF");
-			Level_Select_menu levelselect = reff.GetComponent<Level_Select_menu>() as Level_Select_menu;
-			levelselect.NextLevelUnlock();
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 			}
 			PlayerPrefs.SetInt("GAMEWIN34",1);
 		SceneManager.LoadScene("Level_2.15");

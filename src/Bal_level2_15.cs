@@ -194,8 +194,8 @@ public void GoLevel36()
 			if(GAMEWIN35==0)
 			{
 			GameObject reff = GameObject.Find("REFF");
-			Level_Select_menu levelselect = reff.GetComponent<Level_Select_menu>() as Level_Select_menu;
-			levelselect.NextLevelUnlock();
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 			}
 			PlayerPrefs.SetInt("GAMEWIN35",1);
 	SceneManager.LoadScene("Level_2.16");

@@ -206,8 +206,8 @@ public class Bal_level2_16 : MonoBehaviour
 			if(GAMEWIN36==0)
 			{
 			GameObject reff = GameObject.Find("REFF");
-			Level_Select_menu levelselect = reff.GetComponent<Level_Select_menu>() as Level_Select_menu;
-			levelselect.NextLevelUnlock();
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 			}
 			PlayerPrefs.SetInt("GAMEWIN36",1);
 		SceneManager.LoadScene("Level_2.17");

@@ -201,8 +201,8 @@ public class Bal_level2_17 : MonoBehaviour
 			if(GAMEWIN37==0)
 			{
 			GameObject reff = GameObject.Find("REFF");
-			Level_Select_menu levelselect = reff.GetComponent<Level_Select_menu>() as Level_Select_menu;
-			levelselect.NextLevelUnlock();
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 			}
 			PlayerPrefs.SetInt("GAMEWIN37",1);
 		SceneManager.LoadScene("Level_2.18");

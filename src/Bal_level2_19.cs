@@ -163,9 +163,9 @@ public class Bal_level2_19 : MonoBehaviour
         // does not unlock again.
         if (GAMEWIN39 == 0)
         {
-            GameObject REFF = GameObject.Find("REFF");
-            Level_Select_menu l_o_c = REFF.GetComponent<Level_Select_menu>();
-            l_o_c.NextLevelUnlock(); // script name and function to call
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock(); // script name and function to call
         }
         // Saved before the scene load so the flag outlives this scene.
         PlayerPrefs.SetInt("GAMEWIN39", 1);

@@ -165,9 +165,9 @@ public class Bal_level2_2 : MonoBehaviour
         // does not unlock again.
         if (GAMEWIN22 == 0)
         {
-            GameObject REFF = GameObject.Find("REFF");
-            Level_Select_menu l_o_c = REFF.GetComponent<Level_Select_menu>();
-            l_o_c.NextLevelUnlock(); // script name and function to call
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock(); // script name and function to call
         }
         PlayerPrefs.SetInt("GAMEWIN22", 1);
         SceneManager.LoadScene("Level_2.3");

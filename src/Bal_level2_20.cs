@@ -165,9 +165,9 @@ public class Bal_level2_20 : MonoBehaviour
         // does not unlock again.
         if (GAMEWIN40 == 0)
         {
-            GameObject REFF = GameObject.Find("REFF");
-            Level_Select_menu l_o_c = REFF.GetComponent<Level_Select_menu>();
-            l_o_c.NextLevelUnlock(); // script name and function to call
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock(); // script name and function to call
         }
         PlayerPrefs.SetInt("GAMEWIN40", 1);
         // The level after 2.20 is the first of the third set.

@@ -165,9 +165,9 @@ public class Bal_level2_5 : MonoBehaviour
         if (GAMEWIN25 == 0)
         {
 
-            GameObject tmp = GameObject.Find("REFF");
-            Level_Select_menu script = tmp.GetComponent<Level_Select_menu>();
-            script.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN25", 1);
         SceneManager.LoadScene("Level_2.6");

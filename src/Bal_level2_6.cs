@@ -165,9 +165,9 @@ public class Bal_level2_6 : MonoBehaviour
         if (GAMEWIN26 == 0)
         {
 
-            GameObject tmp = GameObject.Find("REFF");
-            Level_Select_menu script = tmp.GetComponent<Level_Select_menu>();
-            script.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN26", 1);
 

@@ -175,9 +175,9 @@ public class Bal_level2_7 : MonoBehaviour
         // skip this. It needs an object named "REFF" with Level_Select_menu.
         if(GAMEWIN27 == 0)
         {
-            GameObject findObject = GameObject.Find("REFF");
-            Level_Select_menu highObject = findObject.GetComponent<Level_Select_menu>();
-            highObject.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN27", 1);
         SceneManager.LoadScene("Level_2.8");

@@ -175,9 +175,9 @@ public class Bal_level2_8 : MonoBehaviour
         // object named "REFF" with Level_Select_menu.
         if(GAMEWIN28 == 0)
         {
-            GameObject findObject = GameObject.Find("REFF");
-            Level_Select_menu highObject = findObject.GetComponent<Level_Select_menu>();
-            highObject.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN28", 1);
         SceneManager.LoadScene("Level_2.9");

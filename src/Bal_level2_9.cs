@@ -173,9 +173,9 @@ public class Bal_level2_9 : MonoBehaviour
         // It requires an object named "REFF" with Level_Select_menu.
         if(GAMEWIN29 == 0)
         {
-            GameObject findObject = GameObject.Find("REFF");
-            Level_Select_menu highObject = findObject.GetComponent<Level_Select_menu>();
-            highObject.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN29", 1);
         SceneManager.LoadScene("Level_2.10");

@@ -139,9 +139,9 @@ public class Bal_level3_1 : MonoBehaviour {
 		// "REFF" with Level_Select_menu on it.
 		if (GAMEWIN41 == 0)
 		{
-			GameObject gm = GameObject.Find("REFF");
-			Level_Select_menu lsm = gm.GetComponent<Level_Select_menu>();
-			lsm.NextLevelUnlock();
+			GameObject reff = GameObject.Find("REFF");
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 		}
 		PlayerPrefs.SetInt("GAMEWIN41", 1);
 		SceneManager.LoadScene("Level_3.2");

@@ -137,9 +137,9 @@ public class Bal_level3_10 : MonoBehaviour {
 		// "REFF" holding Level_Select_menu.
 		if (GAMEWIN50 == 0)
 		{
-			GameObject gm = GameObject.Find("REFF");
-			Level_Select_menu lsm = gm.GetComponent<Level_Select_menu>();
-			lsm.NextLevelUnlock();
+			GameObject reff = GameObject.Find("REFF");
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 		}
 		PlayerPrefs.SetInt("GAMEWIN50", 1);
 		SceneManager.LoadScene("Level_3.11");

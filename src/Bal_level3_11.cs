@@ -140,9 +140,9 @@ public class Bal_level3_11 : MonoBehaviour {
 		// Level_Select_menu.
 		if (GAMEWIN51 == 0)
 		{
-			GameObject gm = GameObject.Find("REFF");
-			Level_Select_menu lsm = gm.GetComponent<Level_Select_menu>();
-			lsm.NextLevelUnlock();
+			GameObject reff = GameObject.Find("REFF");
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+			levelSelect.NextLevelUnlock();
 		}
 		PlayerPrefs.SetInt("GAMEWIN51", 1);
 		SceneManager.LoadScene("Level_3.12");

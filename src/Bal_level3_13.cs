@@ -184,9 +184,9 @@ public class Bal_level3_13 : MonoBehaviour
         // unlocking it again.
         if (GAMEWIN53 == 0)
         {
-            GameObject levelSelect = GameObject.Find("REFF");
-            Level_Select_menu New_game_Levels = levelSelect.GetComponent<Level_Select_menu>();
-            New_game_Levels.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN53", 1);
         SceneManager.LoadScene("Level_3.14");

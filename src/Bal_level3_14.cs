@@ -211,11 +211,11 @@ public class Bal_level3_14 : MonoBehaviour
         // unlocks. The scene must contain an object named REFF with a Level_Select_menu component.
         if (GAMEWIN54==0)
         {
-            GameObject REF;
-            REF = GameObject.Find("REFF");
-            Level_Select_menu REFScript;
-            REFScript = REF.GetComponent<Level_Select_menu>();
-            REFScript.NextLevelUnlock();
+            GameObject reff;
+            reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect;
+            levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
         PlayerPrefs.SetInt("GAMEWIN54", 1);

@@ -206,11 +206,11 @@ public class Bal_level3_15 : MonoBehaviour
         // unlocks, and an object named REFF with Level_Select_menu must be present.
         if (GAMEWIN55==0)
         {
-            GameObject REF;
-            REF = GameObject.Find("REFF");
-            Level_Select_menu REFScript;
-            REFScript = REF.GetComponent<Level_Select_menu>();
-            REFScript.NextLevelUnlock();
+            GameObject reff;
+            reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect;
+            levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
         PlayerPrefs.SetInt("GAMEWIN55", 1);

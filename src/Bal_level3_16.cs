@@ -209,11 +209,11 @@ public class Bal_level3_16 : MonoBehaviour
         // unlocks. A REFF object carrying Level_Select_menu must exist in the scene.
         if (GAMEWIN56==0)
         {
-            GameObject REF;
-            REF = GameObject.Find("REFF");
-            Level_Select_menu REFScript;
-            REFScript = REF.GetComponent<Level_Select_menu>();
-            REFScript.NextLevelUnlock();
+            GameObject reff;
+            reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect;
+            levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
         PlayerPrefs.SetInt("GAMEWIN56", 1);

@@ -210,11 +210,11 @@ public class Bal_level3_17 : MonoBehaviour
         // repeat unlocks. An object named REFF with Level_Select_menu must be present.
         if (GAMEWIN57==0)
         {
-            GameObject REF;
-            REF = GameObject.Find("REFF");
-            Level_Select_menu REFScript;
-            REFScript = REF.GetComponent<Level_Select_menu>();
-            REFScript.NextLevelUnlock();
+            GameObject reff;
+            reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect;
+            levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
 
         PlayerPrefs.SetInt("GAMEWIN57", 1);

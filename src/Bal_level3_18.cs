@@ -188,9 +188,9 @@ public class Bal_level3_18 : MonoBehaviour
         // first win. The scene must hold an object named "REFF" with Level_Select_menu.
         if (GAMEWIN58 == 0)
         {
-            GameObject off = GameObject.Find("REFF");
-            Level_Select_menu uls = off.GetComponent<Level_Select_menu>();
-            uls.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN58", 1);
         SceneManager.LoadScene("Level_3.19");

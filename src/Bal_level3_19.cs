@@ -189,9 +189,9 @@ public class Bal_level3_19 : MonoBehaviour
         // win. It needs an object named "REFF" that carries Level_Select_menu.
         if (GAMEWIN59 == 0)
         {
-            GameObject off = GameObject.Find("REFF");
-            Level_Select_menu uls = off.GetComponent<Level_Select_menu>();
-            uls.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN59", 1);
         SceneManager.LoadScene("Level_3.20");

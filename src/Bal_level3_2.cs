@@ -214,9 +214,9 @@ public class Bal_level3_2 : MonoBehaviour
         // once. This needs an object named "REFF" holding Level_Select_menu.
         if (GAMEWIN42 == 0)
         {
-            GameObject off = GameObject.Find("REFF");
-            Level_Select_menu uls = off.GetComponent<Level_Select_menu>();
-            uls.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN42", 1);
         SceneManager.LoadScene("Level_3.3");

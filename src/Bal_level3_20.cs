@@ -196,9 +196,9 @@ public class Bal_level3_20 : MonoBehaviour
         // It needs an object named "REFF" with Level_Select_menu.
         if (GAMEWIN60 == 0)
         {
-            GameObject off = GameObject.Find("REFF");
-            Level_Select_menu uls = off.GetComponent<Level_Select_menu>();
-            uls.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
         }
         PlayerPrefs.SetInt("GAMEWIN60", 1);
         SceneManager.LoadScene("Home");

@@ -162,9 +162,9 @@ public class Bal_level3_3 : MonoBehaviour
         {
             // Without an object named REFF, Find returns null and the next line throws before the
             // flag is saved or the scene loads.
-            GameObject Game_Object_reff = GameObject.Find("REFF");
-            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
-            script_refference.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
 
         }
         PlayerPrefs.SetInt("GAMEWIN43", 1);

@@ -166,9 +166,9 @@ public class Bal_level3_4 : MonoBehaviour
         {
             // An object named REFF with Level_Select_menu must exist, or the lookup chain throws
             // before saving and loading.
-            GameObject Game_Object_reff = GameObject.Find("REFF");
-            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
-            script_refference.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
 
         }
         PlayerPrefs.SetInt("GAMEWIN44", 1);

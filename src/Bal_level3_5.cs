@@ -161,9 +161,9 @@ public class Bal_level3_5 : MonoBehaviour
         {
             // Find returns null if no object named REFF exists, and the following line then throws
             // before the save and load.
-            GameObject Game_Object_reff = GameObject.Find("REFF");
-            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
-            script_refference.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
 
         }
         PlayerPrefs.SetInt("GAMEWIN45", 1);

@@ -160,9 +160,9 @@ public class Bal_level3_6 : MonoBehaviour
         {
             // With no object named REFF, Find gives null and the next line throws before saving or
             // loading.
-            GameObject Game_Object_reff = GameObject.Find("REFF");
-            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
-            script_refference.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
 
         }
         PlayerPrefs.SetInt("GAMEWIN46", 1);

@@ -164,9 +164,9 @@ public class Bal_level3_7 : MonoBehaviour
         {
             // An object named REFF holding Level_Select_menu must exist, or this chain throws
             // before saving and loading.
-            GameObject Game_Object_reff = GameObject.Find("REFF");
-            Level_Select_menu script_refference = Game_Object_reff.GetComponent<Level_Select_menu>();
-            script_refference.NextLevelUnlock();
+            GameObject reff = GameObject.Find("REFF");
+            Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu>();
+            levelSelect.NextLevelUnlock();
 
         }
         PlayerPrefs.SetInt("GAMEWIN47", 1);

@@ -291,11 +291,11 @@ public class Bal_level3_9 : MonoBehaviour
 		if (GAMEWIN49 == 0){
 			
 			// Needs an active object named REFF with a Level_Select_menu in this scene.
-			GameObject ref_obj = GameObject.Find("REFF");
-			Level_Select_menu x = ref_obj.GetComponent<Level_Select_menu> ();
+			GameObject reff = GameObject.Find("REFF");
+			Level_Select_menu levelSelect = reff.GetComponent<Level_Select_menu> ();
 			
 			
-			x.NextLevelUnlock ();
+			levelSelect.NextLevelUnlock ();
 			
 		}
 		
